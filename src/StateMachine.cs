@@ -5,6 +5,8 @@ using System.ComponentModel;
 
 namespace ADM_Dataflow
 {
+    public enum StateResults { Running, Completed, Cancelled };
+
     /// <summary>
     /// Runs the current state's Handler on the worker thread every tick_mS milliseconds. It stops
     /// when a state sets Completed or Cancelled, or when cancellation is requested.

@@ -4,8 +4,6 @@ using System.Threading;
 
 namespace ADM_Dataflow
 {
-    public enum StateResults { Running, Completed, Cancelled };
-
     public static class StateConstants
     {
         public const char ASCII_CR = '\x0d';  // <CR> (return) character
