@@ -54,6 +54,7 @@ namespace ADM_Dataflow
             this.lblAboutText.Size = new System.Drawing.Size(54, 22);
             this.lblAboutText.TabIndex = 3;
             this.lblAboutText.TabStop = true;
+            this.lblAboutText.UseCompatibleTextRendering = true;
             this.lblAboutText.Text = "About";
             this.lblAboutText.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblAboutText_LinkClicked);
             // 
