@@ -176,8 +176,7 @@ namespace ADM_Dataflow
                 {
                     // The chosen folder is kept as the next starting folder, e.g.
                     // "C:\Data\run1.csv" gives "C:\Data".
-                    int myIndex = myFileDialog.FileName.LastIndexOf("\\");
-                    string myDirectory = myFileDialog.FileName.Substring(0, myIndex);
+                    string myDirectory = Path.GetDirectoryName(myFileDialog.FileName);
                     myAppConfig.DefaultDirectory = myDirectory;
                     SaveFileName = myFileDialog.FileName;
                     ts_Status.Text = "Downloading " + myConfig.Data.TotalReadings.ToString()
