@@ -43,7 +43,11 @@ namespace ADM_Dataflow
                     State++;
                     break;
                 case 2:
-                    comRXStr+= myConfig.ComPort.ReadExisting();
+                    // Under Mono, ReadExisting waits for input when none is there.
+                    if (myConfig.ComPort.BytesToRead > 0)
+                    {
+                        comRXStr+= myConfig.ComPort.ReadExisting();
+                    }
                     // The reply is fixed-column: serial at 5-14, model at 16-25, reading count at
                     // 27-30, line count at 32-35. A longer reply never matches and ends by
                     // timeout.
@@ -107,7 +111,11 @@ namespace ADM_Dataflow
                 // carries over between ticks, so each line is counted once.
                 case 2:
                     GotData = false;
-                    myConfig.Data.InData += myConfig.ComPort.ReadExisting();
+                    // Under Mono, ReadExisting waits for input when none is there.
+                    if (myConfig.ComPort.BytesToRead > 0)
+                    {
+                        myConfig.Data.InData += myConfig.ComPort.ReadExisting();
+                    }
                     do
                     {
                         Next = myConfig.Data.InData.IndexOf("\r", Start);
