@@ -324,8 +324,8 @@ namespace ADM_Dataflow
             {
                 myRun.CancelAsync();
             }
-            // Closing the port here can make a blocked serial read in the worker throw, which ends
-            // the worker early.
+            // The worker reads only bytes already waiting, so it sees the cancel on its next tick
+            // rather than in a read on the closed port.
             myConfig.ComPort.Close();
             ResetConnect();
         }
