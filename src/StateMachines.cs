@@ -115,6 +115,7 @@ namespace ADM_Dataflow
                     if (myConfig.ComPort.BytesToRead > 0)
                     {
                         myConfig.Data.InData += myConfig.ComPort.ReadExisting();
+                        GotData = true;
                     }
                     do
                     {
@@ -129,14 +130,14 @@ namespace ADM_Dataflow
                     } while (Next > 0);
                     if (GotData)
                     {
-                        // The deadline is renewed whenever a line arrives, so the 60 s limit
+                        // The deadline is renewed whenever data arrives, so the 60 s limit
                         // applies to silence, not to the whole transfer.
                         this.Timer = DateTime.Now.AddSeconds(60);
                         // For example, 150 lines received of TotalLines 600 reports 25.
                         pct = (double)Lines / (double)myConfig.Data.TotalLines * 100.0;
                         smContext.Report((int)pct,myConfig);
                         // The transfer ends when the buffer ends with three CRLF pairs. This is
-                        // checked only on ticks that brought a new line.
+                        // checked on every tick that brought data.
                         if (myConfig.Data.InData.EndsWith("\r\n\r\n\r\n"))
                         {
                             smContext.StateResult = StateResults.Completed;

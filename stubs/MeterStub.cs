@@ -5,7 +5,9 @@
 // The file is read at each command. A command is the characters up to a carriage return:
 //   B  identifies the meter in 39 characters: serial number in columns 5-14, model in 16-25
 //      (padded with spaces), count of readings in 27-30 and count of lines that M sends in 32-35.
-//   M  sends a 6-character command echo, every line of the file and the end marker.
+//   M  sends a 6-character command echo, every line of the file and the end marker. The delay also
+//      falls between the end marker's last carriage return and line feed, as a serial line may
+//      split them.
 using System;
 using System.IO;
 using System.Text;
@@ -52,7 +54,9 @@ namespace ADM_Dataflow.Stubs
                             Thread.Sleep(delay);
                             Send(line + "\r\n");
                         }
-                        Send("\r\n\r\n\r\n");
+                        Send("\r\n\r\n\r");
+                        Thread.Sleep(delay);
+                        Send("\n");
                         break;
                 }
                 command.Length = 0;

@@ -99,11 +99,14 @@ namespace ADM_Dataflow.Tests
     {
         static readonly string[] Log = { "Time,Value", "08:00,1.5", "08:15,1.7", "08:30,1.6", "08:45,1.4" };
 
-        [Fact]
-        public void ReceivesTheWholeLog()
+        // With a delay, the end marker's last line feed comes in a later read than its carriage return.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(200)]
+        public void ReceivesTheWholeLog(int delay)
         {
             List<int> progress = new List<int>();
-            using (MeterPort meter = new MeterPort(Log))
+            using (MeterPort meter = new MeterPort(Log, delay))
             {
                 meter.Run(new cConnectState());
                 RunWorkerCompletedEventArgs result = meter.Run(new cDownloadState(),
