@@ -288,17 +288,17 @@ namespace ADM_Dataflow
         }  // MyRun_DownloadWorkerCompleted
 
         /// <summary>
-        /// Returns false on a write failure instead of throwing; the FileStream constructor itself
-        /// sits outside the try.
+        /// Returns false when the file cannot be created or written instead of throwing.
         /// </summary>
         public bool DataFileSave(string fileName)
         {
             bool myResult = true;
-            // create the file
-            FileStream myStream = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite);
-            StreamWriter myWriter = new StreamWriter(myStream);
+            StreamWriter myWriter = null;
             try
             {
+                // create the file
+                FileStream myStream = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite);
+                myWriter = new StreamWriter(myStream);
                 // remove the command echo from the buffer
                 string WriteString = myConfig.Data.InData.Substring(6);
                 myWriter.Write(WriteString);
@@ -310,7 +310,10 @@ namespace ADM_Dataflow
             finally
             {
                 // Closing the writer also closes the underlying FileStream.
-                myWriter.Close();
+                if (myWriter != null)
+                {
+                    myWriter.Close();
+                }
             }
             return myResult;
         }

@@ -120,6 +120,18 @@ namespace ADM_Dataflow.Tests
         }
 
         [Fact]
+        public void SavingToALockedFileFails()
+        {
+            string file = Path.GetTempFileName();
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            using (frmMain form = new frmMain())
+            {
+                Assert.False(form.DataFileSave(file));
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void CancelEndsAsCancelled()
         {
             using (MeterPort meter = new MeterPort(Log, 500))
