@@ -367,7 +367,7 @@ namespace ADM_Dataflow
             {
                 // The link area is computed from the end of AboutText, so the URL must stay the
                 // last part of the text.
-                string myUrl = "http:\\www.garleto.example";
+                string myUrl = "http://www.garleto.example";
                 myAbout.AboutText = "ADM DataFlow, " + myMessage +
                     "\nCopyright © 2011, Garleto Instruments, Inc.\n"
                     + "Phone: (555) 010-0100\n" +
