@@ -170,7 +170,7 @@ namespace ADM_Dataflow
                 for (int i = 0; i < ADM_Constants.ID_Num; i++)
                 {
                     string ADMName = ADM_Constants.ID_List[i];
-                    if (Equals(ID, ADMName.ToCharArray()))
+                    if (new string(ID) == ADMName)
                     {
                         // remove CPO from model name - not needed
                         if (ADMName.StartsWith(ADM_Constants.CPO))
@@ -209,7 +209,8 @@ namespace ADM_Dataflow
     public class cConnectStateConfirm : SuperState
     {
         /// <summary>
-        /// Loops until ConfirmReadings returns true, which it always does within about 5 seconds.
+        /// Loops until ConfirmReadings returns true, which it does within about 5 seconds unless the
+        /// meter replies "Displaying"; then it reads again.
         /// </summary>
         public override StateResults RunState(StateMachine cMac)
         {
@@ -276,7 +277,7 @@ namespace ADM_Dataflow
                     // this means we don't have consol control, abort and try again
                     // clear the serial port - the screen will FINALLY come through
                     myConfig.ComPort.ReadExisting();
-                    return true;
+                    return false;
                 }
                 if (TheString.StartsWith("Reading Log"))
                 {
