@@ -81,13 +81,13 @@ namespace ADM_Dataflow
         public AppConfig()
         {
             bool Restore = false;
-            string ConfigFile,DataFolder;
+            string ConfigFolder,ConfigFile;
 
-            DataFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            DataFolder += @"\Garleto Instruments\Dataflow.cfg";
-            if (File.Exists(DataFolder))
+            ConfigFile = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            ConfigFile += @"\Garleto Instruments\Dataflow.cfg";
+            if (File.Exists(ConfigFile))
             {
-                string[] lines = File.ReadAllLines(DataFolder);
+                string[] lines = File.ReadAllLines(ConfigFile);
                 try
                 {
                     // A file with fewer than three lines is treated as absent and overwritten with
@@ -113,25 +113,25 @@ namespace ADM_Dataflow
             // missing directories.
             if (!Restore)
             {
-                ConfigFile= Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                ConfigFile += @"\Garleto Instruments";
-                if (!Directory.Exists(ConfigFile))
+                ConfigFolder= Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                ConfigFolder += @"\Garleto Instruments";
+                if (!Directory.Exists(ConfigFolder))
                 {
-                    Directory.CreateDirectory(ConfigFile);
+                    Directory.CreateDirectory(ConfigFolder);
                 }
                 myData = new AppData();
-                WriteData(DataFolder);
+                WriteData(ConfigFile);
             }
         }
         public void UpdateData()
         {
-            string DataFolder,RootFolder;
+            string ConfigFile,ConfigFolder;
 
-            RootFolder= Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            RootFolder += @"\Garleto Instruments\";
+            ConfigFolder= Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            ConfigFolder += @"\Garleto Instruments\";
 
-            DataFolder=RootFolder+"Dataflow.cfg";
-            WriteData(DataFolder);
+            ConfigFile=ConfigFolder+"Dataflow.cfg";
+            WriteData(ConfigFile);
         }
         void WriteData(string path)
         {
