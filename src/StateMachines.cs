@@ -124,7 +124,7 @@ namespace ADM_Dataflow
                         {
                             Lines++;
                             // Moves past the carriage return just found.
-                            Start = Next += 1;
+                            Start = Next + 1;
                             GotData = true;
                         }
                     } while (Next > 0);
@@ -134,7 +134,7 @@ namespace ADM_Dataflow
                         // applies to silence, not to the whole transfer.
                         this.Timer = DateTime.Now.AddSeconds(60);
                         // For example, 150 lines received of TotalLines 600 reports 25.
-                        pct = (double)Lines / (double)myConfig.Data.TotalLines * 100.0;
+                        pct = (double)Lines / myConfig.Data.TotalLines * 100.0;
                         smContext.Report((int)pct,myConfig);
                         // The transfer ends when the buffer ends with three CRLF pairs. This is
                         // checked on every tick that brought data.
